@@ -1,0 +1,1 @@
+CREATE TABLE netGrundlagenMultiEAN (Mandant INTEGER, ILN TEXT);

@@ -1,0 +1,1 @@
+CREATE TABLE KHKArtikelVarianten (Mandant INTEGER, EANNummer TEXT);
