@@ -53,8 +53,8 @@ namespace zenlera.MultiEAN
             // Sorting descending makes the lookup return the highest code with this prefix.
             EAN = _Mandant.MainDevice.GenericConnection.Lookup.GetString("EANNummer", "KHKArtikelVarianten", "Mandant = " + _Mandant.Id + " AND EANNummer LIKE '" + prefix + "%' ORDER BY EANNummer DESC");
             // The old check digit is dropped and the twelve-digit body is incremented, so the
-            // result follows the highest stored code.
-            EAN = (long.Parse(EAN.Substring(0, 12)) + 1).ToString();
+            // result follows the highest stored code, or the ILN if none.
+            EAN = (long.Parse((string.IsNullOrEmpty(EAN) ? _ILN : EAN).Substring(0, 12)) + 1).ToString("D12");
 
             int checkSumm = 0;
 
