@@ -12,14 +12,8 @@ namespace zenlera.MultiEAN
     {
         protected override string Execute()
         {
-            string EANNummer = "";
             string ILN = "";
             string newEAN = "";
-
-            if (Data["EANNummer"] != null)
-            {
-                EANNummer = Data["EANNummer"].ToString();
-            }
 
             ILN = Mandant.MainDevice.GenericConnection.Lookup.GetString("ILN", "netGrundlagenMultiEAN", "Mandant = " + Mandant.Id.ToString());
 
