@@ -52,19 +52,19 @@ namespace zenlera.MultiEAN
 
             int checkSumm = 0;
 
-            bool flag = true;
+            bool oddPosition = true;
             // The twelve digits are weighted 1, 3, 1, 3 and so on from the left, as EAN-13
             // requires.
             for (int i = 0; i < 12; i++)
             {
-                if (flag)
+                if (oddPosition)
                 {
-                    flag = false;
+                    oddPosition = false;
                     checkSumm = checkSumm + int.Parse(EAN.Substring(i, 1));
                 }
                 else
                 {
-                    flag = true;
+                    oddPosition = true;
                     checkSumm = checkSumm + (3 * int.Parse(EAN.Substring(i, 1)));
                 }
             }
